@@ -2,8 +2,6 @@ using DataLibrary;
 using DataLibrary.Util;
 using SportsDriveRecorder.Const;
 using SportsDriveRecorder.Controls;
-using SportsDriveRecorder.EventArg;
-using SportsDriveRecorder.Types;
 using SportsDriveRecorder.Util;
 using System;
 using System.Collections.Generic;
@@ -92,15 +90,17 @@ namespace SportsDriveRecorder.Dialogs
                 this.dgvBackup.SetData(this.cardData);
 
                 // These sizes stay 0 when the file is absent, so the backup size then counts only
-                // the chapter files.
-                string vrecPath = FileUtil.CombinePath(this.cardData.OpenSourcePath, CommonConst.FILE_NAME_VREC);
+                // the chapter files. They are looked for in the card's folder also when the card was
+                // opened as its VREC.DAT or PRCT.DAT, as DoWork does.
+                FileUtil.GetFileName(this.cardData.OpenSourcePath, out var dirPath, out var fileName);
+                string vrecPath = FileUtil.CombinePath(dirPath, CommonConst.FILE_NAME_VREC);
                 if (System.IO.File.Exists(vrecPath))
                 {
                     System.IO.FileInfo finfo = new System.IO.FileInfo(vrecPath);
                     this.vrecFileSize = finfo.Length;
                 }
 
-                string prctPath = FileUtil.CombinePath(this.cardData.OpenSourcePath, CommonConst.FILE_NAME_PRCT);
+                string prctPath = FileUtil.CombinePath(dirPath, CommonConst.FILE_NAME_PRCT);
                 if (System.IO.File.Exists(prctPath))
                 {
                     System.IO.FileInfo finfo = new System.IO.FileInfo(prctPath);
