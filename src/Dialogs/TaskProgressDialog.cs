@@ -167,6 +167,8 @@ namespace SportsDriveRecorder.Dialogs
             // 
             // TaskProgressDialog
             // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BtnPopupVisible = false;
             this.ClientSize = new System.Drawing.Size(384, 150);
             this.ControlBox = false;
