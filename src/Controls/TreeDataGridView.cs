@@ -154,12 +154,12 @@ namespace SportsDriveRecorder.Controls
                 return;
             }
 
-            DataRow tripRow = ((DataRowView)this.Rows[e.RowIndex].DataBoundItem).Row;
-            if (tripRow["Chapter"] is DBNull)
+            DataRow row = ((DataRowView)this.Rows[e.RowIndex].DataBoundItem).Row;
+            if (row["Chapter"] is DBNull)
             {
-                for (int i = this.tblBackup.Rows.IndexOf(tripRow) + 1; i < this.tblBackup.Rows.Count && !(this.tblBackup.Rows[i]["Chapter"] is DBNull); i++)
+                for (int i = this.tblBackup.Rows.IndexOf(row) + 1; i < this.tblBackup.Rows.Count && !(this.tblBackup.Rows[i]["Chapter"] is DBNull); i++)
                 {
-                    this.tblBackup.Rows[i]["Check"] = tripRow["Check"];
+                    this.tblBackup.Rows[i]["Check"] = row["Check"];
                 }
             }
 
