@@ -90,18 +90,19 @@ namespace SportsDriveRecorder.Dialogs
                 this.dgvBackup.SetData(this.cardData);
 
                 // These sizes stay 0 when the file is absent, so the backup size then counts only
-                // the chapter files. They are looked for in the card's folder also when the card was
-                // opened as its VREC.DAT or PRCT.DAT, as DoWork does.
+                // the chapter files. They are looked for in the card's folder under the same rule as
+                // DoWork: only when the card was opened as its folder, VREC.DAT or PRCT.DAT.
                 FileUtil.GetFileName(this.cardData.OpenSourcePath, out var dirPath, out var fileName);
+                bool withDat = string.IsNullOrEmpty(fileName) || fileName.ToUpper() == CommonConst.FILE_NAME_VREC || fileName.ToUpper() == CommonConst.FILE_NAME_PRCT;
                 string vrecPath = FileUtil.CombinePath(dirPath, CommonConst.FILE_NAME_VREC);
-                if (System.IO.File.Exists(vrecPath))
+                if (withDat && System.IO.File.Exists(vrecPath))
                 {
                     System.IO.FileInfo finfo = new System.IO.FileInfo(vrecPath);
                     this.vrecFileSize = finfo.Length;
                 }
 
                 string prctPath = FileUtil.CombinePath(dirPath, CommonConst.FILE_NAME_PRCT);
-                if (System.IO.File.Exists(prctPath))
+                if (withDat && System.IO.File.Exists(prctPath))
                 {
                     System.IO.FileInfo finfo = new System.IO.FileInfo(prctPath);
                     this.prctFileSize = finfo.Length;
@@ -203,24 +204,26 @@ namespace SportsDriveRecorder.Dialogs
                 // is taken fresh from the grid here.
                 bwArgument.FilePathList = this.dgvBackup.GetPathList();
 
-                TaskProgressDialog dlg = new TaskProgressDialog("バックアップ", bwArgument);
-                dlg.DoWork += this.DoWork;
-                dlg.Comment = "";
-                result = dlg.ShowDialog(this);
+                using (TaskProgressDialog dlg = new TaskProgressDialog("バックアップ", bwArgument))
+                {
+                    dlg.DoWork += this.DoWork;
+                    dlg.Comment = "";
+                    result = dlg.ShowDialog(this);
 
-                // A Cancel result with a null Result means the user cancelled. Abort carries the
-                // exception from DoWork in dlg.Error.
-                if (result == DialogResult.Cancel && dlg.Result == null)
-                {
-                    MessageBox.Show(this, "バックアップはキャンセルされました。", "情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                }
-                else if (result == DialogResult.Abort)
-                {
-                    MessageBox.Show(this, dlg.Error.Message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                }
-                else if (result == DialogResult.OK)
-                {
-                    MessageBox.Show(this, "バックアップが完了しました。", "情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    // A Cancel result with a null Result means the user cancelled. Abort carries the
+                    // exception from DoWork in dlg.Error.
+                    if (result == DialogResult.Cancel && dlg.Result == null)
+                    {
+                        MessageBox.Show(this, "バックアップはキャンセルされました。", "情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
+                    else if (result == DialogResult.Abort)
+                    {
+                        MessageBox.Show(this, dlg.Error.Message, "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                    else if (result == DialogResult.OK)
+                    {
+                        MessageBox.Show(this, "バックアップが完了しました。", "情報", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                    }
                 }
                 return;
             }
@@ -234,8 +237,10 @@ namespace SportsDriveRecorder.Dialogs
             finally
             {
                 // Free space is re-read after every attempt, whether it succeeded, was cancelled
-                // or failed, because copying or cleanup changes it.
+                // or failed, because copying or cleanup changes it. The size label's colour is
+                // then compared against it again.
                 UpdateFreeDriveSize();
+                UpdateFileSize();
             }
         }
 
