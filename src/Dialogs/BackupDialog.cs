@@ -160,9 +160,9 @@ namespace SportsDriveRecorder.Dialogs
                     return;
                 }
 
-                // This repeats the limit of the text box's MaxLength of 20, in case the text is
-                // set through FolderName.
-                if (this.txtFolderName.Text.Length > 20)
+                // This repeats the limit of the text box's MaxLength, in case the text is set
+                // through FolderName.
+                if (this.txtFolderName.Text.Length > this.txtFolderName.MaxLength)
                 {
                     MessageBox.Show(this, "フォルダ名は20文字以内で設定してください。", "警告", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtFolderName.Focus();
